@@ -32,9 +32,10 @@ namespace XboxLauncher
                 {
                     for (int i = 2; i < args.Length; i++)
                     {
-                        // Joins the extra arguments with single spaces and adds no quoting, so an
-                        // argument containing spaces splits into several on the console.
-                        commandLine = commandLine + args[i] + (i == (args.Length - 1) ? string.Empty : " ");
+                        // Joins the extra arguments with single spaces, quoting one that contains
+                        // a space so that it reaches the console as a single argument.
+                        string arg = args[i].Contains(' ') ? "\"" + args[i] + "\"" : args[i];
+                        commandLine = commandLine + arg + (i == (args.Length - 1) ? string.Empty : " ");
                     }
                 }
 

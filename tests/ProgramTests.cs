@@ -28,6 +28,7 @@ namespace XboxLauncher.Tests
         {
             string[] lines = { "Launching: sleep 1", "App state:Running", "App state:Terminated", "Finished", string.Empty };
             Assert.Equal(string.Join(Environment.NewLine, lines), Run("127.0.0.1", "sleep", "1"));
+            Assert.StartsWith("Launching: true \"a b\" c" + Environment.NewLine, Run("127.0.0.1", "true", "a b", "c"));
         }
 
         [Fact]
